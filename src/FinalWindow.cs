@@ -1,0 +1,167 @@
+using System.Collections.Specialized;
+using DG.Tweening;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using UnityEngine.UI;
+using KWCore;
+
+public class FinalWindow : MonoSingleton<FinalWindow>
+{
+	[SerializeField]
+	private Text Score;
+
+	[SerializeField]
+	private Text TextTitle;
+
+	[SerializeField]
+	public CanvasGroup ToAlpha;
+
+	[SerializeField]
+	private Transform AnimateWindow;
+
+	[System.NonSerialized]
+	public long Bonus;
+
+	public static long OldCounts = -1L;
+
+	private bool _rewardOn;
+
+	public static bool Double;
+
+	public long countForEvent = 0;
+
+	private void Start()
+	{
+		base.gameObject.SetActive(value: false);
+		ToAlpha.interactable = false;
+		ToAlpha.alpha = 0f;
+	}
+
+	public void ShowWindow()
+	{
+		if (MonoSingleton<MainObject>.Single.Boom)
+		{
+			TextTitle.text = Umbrella.Instance.Localisation.GetLocalisedString("GameOver.Title");
+		}
+		// Payout base is the total height times the multipliers. For example, 100 current plus 50
+		// old gives 150 × ScoreX × bonus. Each long cast truncates.
+		long num = (long)(((float)MonoSingleton<MainObject>.Single.CurrentHeight + (float)SaveManager.GetOldHeight()) * Constant.ScoreX * WipeController.GetBonusEarning);
+		if (MonoSingleton<MainObject>.Single.Boom)
+		{
+			num = (long)((float)num * OutsideParameters.EarningsAtGameOver);
+		}
+		// Earnings upgrade adds a percentage on top. For example, 1000 with earnings 20 gives 1000
+		// / 100 × 120 = 1200.
+		num = (long)((float)num / 100f * (100f + MonoSingleton<UpgradeManager>.Single.GetEarnings()));
+		// SetToK takes num by ref, so Restart recomputes the payout from scratch instead of
+		// reusing this value.
+		Constant.SetToK(ref num, out var Ending);
+		Score.text = "$ " + Extensions.GetThiusendString(num, false) + Ending;
+		base.gameObject.SetActive(value: true);
+		base.transform.localPosition = new Vector3(0f, 0f, -70f);
+		RecordController.SetRecord(MonoSingleton<MainObject>.Single.CurrentHeight);
+		if (MonoSingleton<MainObject>.Single.Boom)
+		{
+			MonoSingleton<AcelleratorManager>.Single.ShowCool(true);
+		}
+		AnimateWindow.localScale = new Vector3(0.85f, 0.85f, 1f);
+		DOTween.Sequence().Append(AnimateWindow.DOScale(1.07f, 0.3f)).Append(AnimateWindow.DOScale(1f, 0.2f));
+		// Buttons become interactable only after the fade ends, so they cannot be pressed
+		// mid-fade.
+		ToAlpha.DOFade(1f, 0.25f).OnComplete(delegate
+		{
+			ToAlpha.interactable = true;
+		});
+		countForEvent = num + Bonus;
+		
+		AdButtonController.Check(TypeWindow.FinalWindow);
+		// This handler is removed only in Restart.
+		MonoSingleton<AdRewardController>.Single.InternetChanges += InternetCheck;
+		StatisticController.SendEvent("End Fly", new string[1]
+		{
+			"Height: " + (int)(((float)MonoSingleton<MainObject>.Single.CurrentHeight + (float)SaveManager.GetOldHeight()) * Constant.ScoreX * WipeController.GetBonusEarning)
+		});
+		float speed;
+		MonoSingleton<UpgradeManager>.Single.GetSpeed(out speed, FreeIcon: true);
+		float fuel;
+		MonoSingleton<UpgradeManager>.Single.GetFuel(out fuel, FreeIcon: true);
+		ListDictionary arg = new ListDictionary
+		{
+			{ "ship_id", Constant.CurrentRocket },
+			{ "world_id", Constant.CurrentPlanet },
+			{ "distance", (int)(((float)MonoSingleton<MainObject>.Single.CurrentHeight + (float)SaveManager.GetOldHeight()) * Constant.ScoreX) },
+			{
+				"speed",
+				(int)(speed * 100f - 20f)
+			},
+			{
+				"fuel",
+				(int)(fuel + 3f)
+			},
+			{
+				"earnings",
+				(int)MonoSingleton<UpgradeManager>.Single.GetEarnings()
+			},
+			{
+				"offline",
+				(int)MonoSingleton<UpgradeManager>.Single.GetMining()
+			},
+			{ "balance_before", SaveManager.GetMoney() },
+			{ "coins_collected", countForEvent }
+		};
+		AnalyticEventsController.SendEvent("rocketsky_game_over_stats", arg);
+		MonoSingleton<AdRewardController>.Single.ShowInterstitialAd("ShowWinWindow");
+	}
+
+	private void InternetCheck(bool status)
+	{
+		AdButtonController.Check(TypeWindow.FinalWindow);
+	}
+
+	/// <summary>
+	/// Restart also handles VideoCompleted, whose bool argument arrives as x2.
+	/// </summary>
+	public void Restart(bool x2 = false)
+	{
+		countForEvent = 0L;
+		CancelInvoke();
+		Double = x2;
+		// Drop the ad subscription before the scene reloads, so Restart cannot fire again from
+		// this window.
+		if (_rewardOn)
+		{
+			_rewardOn = false;
+			MonoSingleton<AdRewardController>.Single.VideoCompleted -= Restart;
+		}
+		long num = (long)(((float)MonoSingleton<MainObject>.Single.CurrentHeight + (float)SaveManager.GetOldHeight()) * Constant.ScoreX * WipeController.GetBonusEarning);
+		if (MonoSingleton<MainObject>.Single.Boom)
+		{
+			num = (long)((float)num * OutsideParameters.EarningsAtGameOver);
+		}
+		num = (long)((float)num / 100f * (100f + MonoSingleton<UpgradeManager>.Single.GetEarnings()));
+		// Bonus is added before doubling, so x2 doubles it too.
+		num += Bonus;
+		num = ((!x2) ? num : (num * 2));
+		// Keep the balance from before the payout.
+		OldCounts = SaveManager.GetMoney();
+		SaveManager.SetMoney(num);
+		MonoSingleton<AdRewardController>.Single.InternetChanges -= InternetCheck;
+		SceneManager.LoadScene("MainScene");
+	}
+
+	public void DoubleScore()
+	{
+		// Clear any earlier subscription, so Restart is never attached twice.
+		if (_rewardOn)
+		{
+			_rewardOn = false;
+			MonoSingleton<AdRewardController>.Single.VideoCompleted -= Restart;
+		}
+		// Subscribe only when the ad actually started showing.
+		if (MonoSingleton<AdRewardController>.Single.ShowRewardAd(ListRewardAds.double_game_over) && !_rewardOn)
+		{
+			_rewardOn = true;
+			MonoSingleton<AdRewardController>.Single.VideoCompleted += Restart;
+		}
+	}
+}

@@ -1,0 +1,11 @@
+using UnityEngine;
+
+/// <summary>
+/// SetTrajectoryPoints does nothing as shown.
+/// </summary>
+public class JumpTrajectory : MonoBehaviour
+{
+    public void SetTrajectoryPoints()
+    {
+    }
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class OpenWindowButton : MonoBehaviour
+{
+	public void OpenLeaderBoard()
+	{
+	}
+}

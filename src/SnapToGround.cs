@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// A MonoBehaviour with no members.
+/// </summary>
+public class SnapToGround : MonoBehaviour
+{
+}

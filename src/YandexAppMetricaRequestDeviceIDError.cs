@@ -1,0 +1,9 @@
+/// <summary>
+/// Reasons a device ID request can fail.
+/// </summary>
+public enum YandexAppMetricaRequestDeviceIDError
+{
+	UNKNOWN,
+	NETWORK,
+	INVALID_RESPONSE
+}
