@@ -3,7 +3,7 @@ using UnityEngine;
 /// <summary>
 /// Shared settings and cached scene lookups.
 /// </summary>
-public class Constant {
+public static class Constant {
   public static float ScoreX = 4;
   public static int toDel = 10000000;
   /// <summary>
@@ -51,7 +51,7 @@ public class Constant {
   /// Only values above toDel are divided by 1000, with truncation, and tagged K. Otherwise count is
   /// left unchanged and symbol is empty.
   /// </summary>
-  public static void SetToK (ref long count, out string symbol) {
+  public static void SetToK (this ref long count, out string symbol) {
     if (count > toDel) {
       count = count / 1000;
       symbol = Constant.toK;

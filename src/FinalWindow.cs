@@ -82,9 +82,9 @@ public class FinalWindow : MonoSingleton<FinalWindow>
 			"Height: " + (int)(((float)MonoSingleton<MainObject>.Single.CurrentHeight + (float)SaveManager.GetOldHeight()) * Constant.ScoreX * WipeController.GetBonusEarning)
 		});
 		float speed;
-		MonoSingleton<UpgradeManager>.Single.GetSpeed(out speed, FreeIcon: true);
+		MonoSingleton<UpgradeManager>.Single.GetSpeed(out speed, fullLevel: true);
 		float fuel;
-		MonoSingleton<UpgradeManager>.Single.GetFuel(out fuel, FreeIcon: true);
+		MonoSingleton<UpgradeManager>.Single.GetFuel(out fuel, fullLevel: true);
 		ListDictionary arg = new ListDictionary
 		{
 			{ "ship_id", Constant.CurrentRocket },
