@@ -66,6 +66,7 @@ namespace KWCore
             { "Skins.Planets", "Planets" },
             { "Wipe.Title", "Fly to a new planet? Your height starts again, your money stays" },
             { "NoConnection.Title", "No internet connection" },
+            { "Flight.Overheat", "Overheat!" },
             { "Feedback.EmailRecipient", "support@publisher.example" },
             { "Feedback.EmailSubject", "Feedback on {0}" },
             { "Feedback.EmailBody", "Player id: {0}" },

@@ -112,6 +112,9 @@ namespace UnityEngine
 
         internal static void Register(GameObject go) => _objects.Add(go);
 
+        /// <summary>The live objects without a parent, in the order they were made.</summary>
+        public static IEnumerable<GameObject> Roots() => Live().Where(g => g.transform.parent == null);
+
         internal static IEnumerable<GameObject> Live() => _objects.Where(g => !g._destroyed && !g._asset).ToList();
 
         private static IEnumerable<MonoBehaviour> Behaviours() =>

@@ -43,6 +43,7 @@ namespace UnityEngine
             GameObject source = GameObjectOf(original);
             var map = new Dictionary<Object, Object>();
             GameObject copy = CloneTree(source, map);
+            copy.name = source.name + "(Clone)";
             foreach (var pair in map.Where(p => p.Key is Component && !(p.Key is Transform)).ToList())
                 CopyFields((Component)pair.Key, (Component)pair.Value, map);
             if (parent != null) copy.transform.SetParent(parent, false);
@@ -54,7 +55,7 @@ namespace UnityEngine
 
         private static GameObject CloneTree(GameObject source, Dictionary<Object, Object> map)
         {
-            var copy = new GameObject(source.name.EndsWith("(Clone)") ? source.name : source.name + "(Clone)");
+            var copy = new GameObject(source.name);
             copy.tag = source.tag;
             copy._activeSelf = source._activeSelf;
             copy.transform.localPosition = source.transform.localPosition;
@@ -75,7 +76,7 @@ namespace UnityEngine
                 foreach (var f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                 {
                     bool serialized = t.Assembly == typeof(Object).Assembly ||
-                        (f.IsPublic && !f.IsNotSerialized) || f.IsDefined(typeof(SerializeField));
+                        (f.IsPublic && !f.IsDefined(typeof(NonSerializedAttribute))) || f.IsDefined(typeof(SerializeField));
                     if (!serialized || typeof(Delegate).IsAssignableFrom(f.FieldType)) continue;
                     f.SetValue(to, Remap(f.GetValue(from), map));
                 }
