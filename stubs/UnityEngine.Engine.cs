@@ -105,11 +105,6 @@ namespace UnityEngine
         /// <summary>Runs an action on the next frame (a device's answer, such as an ad's result).</summary>
         public static void NextFrame(Action action) => _nextFrame.Add(action);
 
-        public static void SendToAll(string message, params object[] args)
-        {
-            foreach (var mb in Behaviours().ToList()) if (mb.gameObject.activeInHierarchy) Send(mb, message, args);
-        }
-
         internal static void Register(GameObject go) => _objects.Add(go);
 
         /// <summary>The live objects without a parent, in the order they were made.</summary>

@@ -25,7 +25,6 @@ namespace UnityEngine
     {
         private readonly Dictionary<string, Color> _colors = new Dictionary<string, Color>();
         public void SetColor(string propertyName, Color color) => _colors[propertyName] = color;
-        public Color GetColor(string propertyName) => _colors.TryGetValue(propertyName, out var c) ? c : default;
     }
 
     public struct GradientColorKey
@@ -94,7 +93,6 @@ namespace UnityEngine
         private MinMaxGradient _colorOverTrail;
 
         public void Play() { isPlaying = true; gameObject.SetActive(true); }
-        public void Stop() => isPlaying = false;
 
         public MainModule main => new MainModule(this);
         public TrailModule trails => new TrailModule(this);
