@@ -1,3 +1,4 @@
+// The haptics plug-in's feedback kinds, moved unchanged from src/TapticPlugin/ so that the TapticManager stand-in can use them.
 namespace TapticPlugin {
     using UnityEngine;
 

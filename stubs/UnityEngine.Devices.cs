@@ -120,15 +120,9 @@ namespace UnityEngine
         public AudioClip clip;
         public float volume = 1f;
         public bool mute;
-        public bool isPlaying { get; private set; }
+        public void Play() => Print(clip, volume);
 
-        public void Play()
-        {
-            isPlaying = true;
-            Print(clip, volume);
-        }
-
-        public void Stop() => isPlaying = false;
+        public void Stop() { }
 
         public void PlayOneShot(AudioClip oneShot, float volumeScale) => Print(oneShot, volumeScale);
 
@@ -146,11 +140,10 @@ namespace UnityEngine.Networking
     /// <summary>No traffic leaves the machine: a request completes on the next frame, with an error while the host has the device offline.</summary>
     public class UnityWebRequest : IDisposable
     {
-        public string url;
         public int timeout;
         public string error { get; private set; }
 
-        public static UnityWebRequest Get(string uri) => new UnityWebRequest { url = uri };
+        public static UnityWebRequest Get(string uri) => new UnityWebRequest();
 
         public UnityWebRequestAsyncOperation SendWebRequest()
         {

@@ -14,7 +14,6 @@ namespace UnityEngine
         private static readonly List<GameObject> _objects = new List<GameObject>();
         private static readonly List<(MonoBehaviour owner, string method, float due, float repeat)> _invokes = new List<(MonoBehaviour, string, float, float)>();
         private static readonly List<Coroutine> _coroutines = new List<Coroutine>();
-        private static readonly List<Object> _destroyQueue = new List<Object>();
         private static readonly List<Action> _nextFrame = new List<Action>();
         private static readonly Dictionary<string, Action> _scenes = new Dictionary<string, Action>();
         private static readonly Dictionary<(Type, string), MethodInfo> _messages = new Dictionary<(Type, string), MethodInfo>();
@@ -48,7 +47,7 @@ namespace UnityEngine
         public static void Reset()
         {
             foreach (var go in Live().Where(g => g.transform.parent == null)) DestroyNow(go);
-            _objects.Clear(); _invokes.Clear(); _coroutines.Clear(); _destroyQueue.Clear(); _nextFrame.Clear();
+            _objects.Clear(); _invokes.Clear(); _coroutines.Clear(); _nextFrame.Clear();
             Resources.Clear(); _pendingScene = null; Errors.Clear(); Online = true;
             Time.time = 0; Time.frameCount = 0;
             Input.touching = false;
@@ -91,8 +90,6 @@ namespace UnityEngine
             foreach (var mb in Behaviours().ToList()) if (mb.gameObject.activeInHierarchy) Send(mb, "LateUpdate");
             Renderer.UpdateVisibility();
             Input.EndFrame();
-            foreach (var o in _destroyQueue.ToList()) DestroyNow(o);
-            _destroyQueue.Clear();
             _objects.RemoveAll(g => g._destroyed);
             if (_pendingScene != null)
             {
@@ -156,8 +153,6 @@ namespace UnityEngine
                     Send(mb, "OnDisable");
                 }
         }
-
-        internal static void DestroyLater(Object o) => _destroyQueue.Add(o);
 
         private static void DestroyNow(Object o)
         {

@@ -24,11 +24,8 @@ namespace UnityEngine
         }
 
         public static bool operator !=(Object a, Object b) => !(a == b);
-        public static implicit operator bool(Object o) => o != null;
         public override bool Equals(object other) => other is Object o ? this == o : other == null && _destroyed;
         public override int GetHashCode() => base.GetHashCode();
-
-        public static T Instantiate<T>(T original) where T : Object => Instantiate(original, null);
 
         public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
         {
@@ -95,8 +92,6 @@ namespace UnityEngine
             return value;
         }
 
-        public static void Destroy(Object o) => Engine.DestroyLater(o);
-
         public static void DontDestroyOnLoad(Object o)
         {
             GameObjectOf(o).transform.root.gameObject._keep = true;
@@ -127,7 +122,6 @@ namespace UnityEngine
         public Transform transform { get; }
         public string tag = "Untagged";
 
-        public GameObject() : this("New Game Object") { }
         public GameObject(string name)
         {
             this.name = name;
@@ -238,12 +232,9 @@ namespace UnityEngine
         private Transform _parent;
         public Vector3 localPosition;
         public Vector3 localScale = Vector3.one;
-        public Quaternion rotation = Quaternion.identity;
 
         public Transform parent { get => _parent; set => SetParent(value); }
         public Transform root => _parent == null ? this : _parent.root;
-        public int childCount => _children.Count;
-        public Transform GetChild(int index) => _children[index];
         public int GetSiblingIndex() => _parent == null ? 0 : _parent._children.IndexOf(this);
 
         public Vector3 position

@@ -23,8 +23,7 @@ namespace UnityEngine
 
     public class Material : Object
     {
-        private readonly Dictionary<string, Color> _colors = new Dictionary<string, Color>();
-        public void SetColor(string propertyName, Color color) => _colors[propertyName] = color;
+        public void SetColor(string propertyName, Color color) { }
     }
 
     public struct GradientColorKey
@@ -81,8 +80,7 @@ namespace UnityEngine
     public class Animator : Behaviour
     {
         public float speed = 1f;
-        public string lastTrigger;
-        public void SetTrigger(string name) => lastTrigger = name;
+        public void SetTrigger(string name) { }
     }
 
     public class ParticleSystem : Component
@@ -151,7 +149,6 @@ namespace UnityEngine
 
     public class Collider2D : Behaviour
     {
-        public bool isTrigger;
     }
 
     public class BoxCollider2D : Collider2D

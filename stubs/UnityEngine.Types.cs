@@ -46,7 +46,7 @@ namespace UnityEngine
 
     public struct Quaternion
     {
-        public float x, y, z, w;
+        public float w;
         public static Quaternion identity => new Quaternion { w = 1 };
     }
 
@@ -97,12 +97,6 @@ namespace UnityEngine
 namespace UnityEngine.Events
 {
     public delegate void UnityAction();
-}
-
-namespace UnityEngine.SocialPlatforms
-{
-    /// <summary>The platforms' leaderboards; the game imports the namespace and calls nothing in it.</summary>
-    public interface ILeaderboard { }
 }
 
 namespace UnityEngine.SocialPlatforms.GameCenter
