@@ -1,12 +1,14 @@
 using System;
+using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
 
 /// <summary>
-/// The launch and the flight. The first touch in the menu launches; a finger on the screen raises
-/// the throttle and lifting it lowers the throttle. The rocket climbs while there is fuel; the engine
-/// heats with the throttle and explodes at the top of its bar. Out of fuel the rocket slows under
-/// gravity, the parachute opens at the top of the climb and the results window shows.
+/// The launch and the flight. The first touch in the menu launches, unless a window is in front; a
+/// finger on the screen raises the throttle and lifting it lowers the throttle. The rocket climbs
+/// while there is fuel; the engine heats with the throttle and explodes at the top of its bar. Out
+/// of fuel the rocket slows under gravity, the parachute opens at the top of the climb and the
+/// results window shows.
 /// </summary>
 public class MainObject : MonoSingleton<MainObject>
 {
@@ -96,11 +98,19 @@ public class MainObject : MonoSingleton<MainObject>
     private void OnTouch(Vector2 position)
     {
         _touch = true;
-        if (inMenu)
+        if (inMenu && !WindowInFront())
         {
             Launch();
         }
     }
+
+    /// <summary>
+    /// An open window's panel takes the touch: settings and the rocket and planet lists, which
+    /// hold the reset window.
+    /// </summary>
+    private static bool WindowInFront() =>
+        MonoSingleton<SettingWindowController>.Single.gameObject.activeSelf ||
+        FindObjectsOfType<SkinWindowOpen>().Any(window => window.IsOpen);
 
     private void Launch()
     {

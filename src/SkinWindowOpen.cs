@@ -18,6 +18,11 @@ public class SkinWindowOpen : MonoBehaviour
 
 	private float _startPos;
 
+	/// <summary>
+	/// True from the start of the opening slide to the start of the closing one.
+	/// </summary>
+	public bool IsOpen { get; private set; }
+
 	private void Start()
 	{
 		_startPos = SkinWindow.localPosition.x;
@@ -34,6 +39,7 @@ public class SkinWindowOpen : MonoBehaviour
 
 	public void OpenSkin()
 	{
+		IsOpen = true;
 		MonoSingleton<SoundController>.Single.PlaySound(Sounds.BackSound, 0.25f);
 		Constant.EventSystem.SetActive(false);
 		SkinWindow.transform.parent.gameObject.SetActive(true);
@@ -52,6 +58,7 @@ public class SkinWindowOpen : MonoBehaviour
 
 	public void CloseSkin()
 	{
+		IsOpen = false;
 		MonoSingleton<SoundController>.Single.PlaySound(Sounds.BackSound, 0.25f);
 		Constant.EventSystem.SetActive(false);
 		// The parent is deactivated only after the slide back ends, otherwise the window would

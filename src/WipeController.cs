@@ -26,7 +26,7 @@ public class WipeController : MonoSingleton<WipeController>
     /// <summary>
     /// The record moves into the old height and starts again from 0; the speed and fuel levels
     /// become the old levels, so the flight falls back while the prices keep climbing; the money
-    /// stays; the next planet is chosen and the scene reloads.
+    /// stays; the next planet is chosen, and so no longer new, and the scene reloads.
     /// </summary>
     public void Wipe()
     {
@@ -38,6 +38,7 @@ public class WipeController : MonoSingleton<WipeController>
         SaveManager.SetCurrentWipe(wipe);
         PlayerPrefs.Save();
         MonoSingleton<SkinsController>.Single.SetNewSkinPlanet(wipe);
+        PlayerPrefs.SetInt("NewPlanet_" + wipe, 1);
         MonoSingleton<CameraManager>.Single.SetNewGradient();
         SceneManager.LoadScene("MainScene");
     }

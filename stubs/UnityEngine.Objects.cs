@@ -111,6 +111,9 @@ namespace UnityEngine
             return null;
         }
 
+        public static T[] FindObjectsOfType<T>() where T : Object =>
+            Engine.Live().Where(go => go.activeInHierarchy).SelectMany(go => go._components.OfType<T>()).ToArray();
+
         public override string ToString() => name;
     }
 

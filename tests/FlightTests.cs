@@ -8,7 +8,16 @@ public class FlightTests
     {
         var game = Launch.Start();
         var main = MainObject.Single;
-        Assert.True(main.inMenu);
+        foreach (var (open, close) in new[] { ("settings", "close-settings"), ("rockets", "close-rockets") })
+        {
+            game.Click(open);
+            game.Host.Wait(0.5f);
+            game.Host.Tap();
+            game.Host.Wait(1f);
+            Assert.True(main.inMenu);
+            game.Click(close);
+            game.Host.Wait(1f);
+        }
 
         game.Host.Hold(2f);
         Assert.True(main.isStart);

@@ -59,6 +59,12 @@ public class SkinTests
         Assert.Equal(0f, SaveManager.GetCurrentRecord());
         Assert.Equal(OutsideParameters.HeightOpenPlanet_2, SaveManager.GetOldHeight());
         Assert.Equal(500, SaveManager.GetMoney());
+        game.Click("planets");
+        game.Host.Wait(1f);
+        Assert.Equal("selected", game.Shown("Planet 1 selected"));
+        Assert.Null(game.Shown("Planet 1 new"));
+        game.Click("close-planets");
+        game.Host.Wait(1f);
         UpgradeManager.Single.GetSpeed(out float speed);
         Assert.Equal((7f + 5f) * 3.4f, speed, 3);
 
