@@ -92,7 +92,14 @@ public class Host
         return Mathf.Abs(p.y - c.y) <= camera.orthographicSize && Mathf.Abs(p.x - c.x) <= camera.orthographicSize * camera.aspect;
     }
 
-    public void Quit() => PlayerPrefs.Save();
+    /// <summary>The game goes to the background (true) or comes back (false).</summary>
+    public void Pause(bool pause) => Engine.SendAll("OnApplicationPause", pause);
+
+    public void Quit()
+    {
+        Engine.SendAll("OnApplicationQuit");
+        PlayerPrefs.Save();
+    }
 
     /// <summary>Reads commands, one a line, until quit or the end of the input.</summary>
     public void Run(TextReader input, TextWriter output)
@@ -116,8 +123,10 @@ public class Host
                 case "buttons": output.WriteLine(string.Join(", ", Buttons)); break;
                 case "online": Engine.Online = true; break;
                 case "offline": Engine.Online = false; break;
+                case "pause": Pause(true); break;
+                case "resume": Pause(false); break;
                 case "quit": Quit(); return;
-                default: output.WriteLine("commands: show, tap, hold S, wait S, click NAME [N], buttons, online, offline, quit"); break;
+                default: output.WriteLine("commands: show, tap, hold S, wait S, click NAME [N], buttons, online, offline, pause, resume, quit"); break;
             }
         }
         Quit();

@@ -42,6 +42,7 @@ internal static class MainScene
         var counts = BuildHud(canvas, menu);
         BuildUpgrades(host, menu);
         BuildResults(host, canvas, counts);
+        BuildOffline(host, canvas);
         BuildSettings(host, canvas, menu);
         BuildSkinWindows(host, canvas, menu);
 
@@ -232,6 +233,26 @@ internal static class MainScene
         twice.AddComponent<PlaySoundWindow>();
         Set(twice.AddComponent<AdButtonController>(), "Window", TypeWindow.FinalWindow);
         host.AddButton("double", twice, final.DoubleScore);
+    }
+
+    /// <summary>The offline income window with its collect and double buttons.</summary>
+    private static void BuildOffline(Host host, Transform canvas)
+    {
+        var offline = Add<OfflineWindow>("OfflineIncome", canvas);
+        var window = Obj("OfflineWindow", offline.transform);
+        Set(offline, "Window", window);
+        Set(offline, "ToAlpha", window.AddComponent<CanvasGroup>());
+        var panel = Obj("OfflinePanel", window.transform).transform;
+        Set(offline, "AnimateWindow", panel);
+        Label("OfflineTitle", panel, "OfflineScreen.Title");
+        Set(offline, "Score", Label("OfflinePayout", panel));
+        var collect = Label("OfflineCollect", panel, "ResultsScreen.Collect").gameObject;
+        collect.AddComponent<PlaySoundWindow>();
+        host.AddButton("offline-collect", collect, () => offline.Collect());
+        var twice = Label("OfflineDouble", panel, "ResultsScreen.Double").gameObject;
+        twice.AddComponent<PlaySoundWindow>();
+        Set(twice.AddComponent<AdButtonController>(), "Window", TypeWindow.OfflineWindow);
+        host.AddButton("offline-double", twice, offline.DoubleIncome);
     }
 
     private static void BuildSettings(Host host, Transform canvas, Transform menu)

@@ -105,11 +105,12 @@ public class MainObject : MonoSingleton<MainObject>
     }
 
     /// <summary>
-    /// An open window's panel takes the touch: settings and the rocket and planet lists, which
-    /// hold the reset window.
+    /// An open window's panel takes the touch: settings, the offline income and the rocket and
+    /// planet lists, which hold the reset window.
     /// </summary>
     private static bool WindowInFront() =>
         MonoSingleton<SettingWindowController>.Single.gameObject.activeSelf ||
+        MonoSingleton<OfflineWindow>.Single.IsOpen ||
         FindObjectsOfType<SkinWindowOpen>().Any(window => window.IsOpen);
 
     private void Launch()

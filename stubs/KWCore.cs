@@ -55,6 +55,7 @@ namespace KWCore
             { "ResultsScreen.NewBest", "New best" },
             { "ResultsScreen.Collect", "Collect" },
             { "ResultsScreen.Double", "x2 for a video" },
+            { "OfflineScreen.Title", "While you were away" },
             { "Menu.HoldToLaunch", "Hold to launch" },
             { "Upgrades.Speed", "Speed" },
             { "Upgrades.Fuel", "Fuel" },

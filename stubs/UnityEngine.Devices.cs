@@ -97,6 +97,7 @@ namespace UnityEngine
         public static void SetInt(string key, int value) => _values[key] = value;
         public static void SetString(string key, string value) => _values[key] = value;
         public static bool HasKey(string key) => _values.ContainsKey(key);
+        public static void DeleteKey(string key) => _values.Remove(key);
         public static void DeleteAll() => _values.Clear();
 
         public static void Save()

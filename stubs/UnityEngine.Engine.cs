@@ -99,6 +99,12 @@ namespace UnityEngine
             }
         }
 
+        /// <summary>Sends a message to every active behaviour, as the device does (OnApplicationPause, OnApplicationQuit).</summary>
+        public static void SendAll(string message, params object[] args)
+        {
+            foreach (var mb in Behaviours().ToList()) if (mb.gameObject.activeInHierarchy) Send(mb, message, args);
+        }
+
         /// <summary>Runs an action on the next frame (a device's answer, such as an ad's result).</summary>
         public static void NextFrame(Action action) => _nextFrame.Add(action);
 
