@@ -82,12 +82,12 @@ namespace UnityEngine
                 Send(mb, "Start");
             }
             Physics2D.Simulate(Time.deltaTime);
-            foreach (var mb in Behaviours().ToList()) if (mb.gameObject.activeInHierarchy) Send(mb, "Update");
+            SendAll("Update");
             RunInvokes();
             RunCoroutines();
             foreach (var action in later) Guard(action);
             DG.Tweening.DOTween.Update(Time.deltaTime);
-            foreach (var mb in Behaviours().ToList()) if (mb.gameObject.activeInHierarchy) Send(mb, "LateUpdate");
+            SendAll("LateUpdate");
             Renderer.UpdateVisibility();
             Input.EndFrame();
             _objects.RemoveAll(g => g._destroyed);
@@ -99,7 +99,7 @@ namespace UnityEngine
             }
         }
 
-        /// <summary>Sends a message to every active behaviour, as the device does (OnApplicationPause, OnApplicationQuit).</summary>
+        /// <summary>Sends a message to every active behaviour: the frame's Update and LateUpdate, and the device's OnApplicationPause and OnApplicationQuit.</summary>
         public static void SendAll(string message, params object[] args)
         {
             foreach (var mb in Behaviours().ToList()) if (mb.gameObject.activeInHierarchy) Send(mb, message, args);
