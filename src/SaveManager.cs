@@ -43,12 +43,17 @@ public static class SaveManager {
         string key = "ChecksMoney";
         int db = PlayerPrefs.GetInt(key);
         if(db != 1) {
-            // Old plain scores are added onto any encrypted total, and the plain value is zeroed
-            // so it is not added twice.
+            // Old plain scores are added onto the total, plain or encrypted, and the plain value is
+            // zeroed so it is not added twice. A plain total is encrypted by the next step.
             int money = Mathf.Abs(PlayerPrefs.GetInt("TotalScore"));
             if(money > 0) {
                 PlayerPrefs.SetInt("TotalScore", 0);
-                SetMoney(money);
+                long plain;
+                if(long.TryParse(PlayerPrefs.GetString("TotalMoney"), out plain)) {
+                    PlayerPrefs.SetString("TotalMoney", (plain + money).ToString());
+                } else {
+                    SetMoney(money);
+                }
             }
             // The flag is set even when there was nothing to move, so each migration step runs
             // once.

@@ -36,10 +36,10 @@ public class SaveTests
         File.WriteAllLines(prefs, new[]
         {
             "StartSetting_2.0_Final\tint\t1", "TotalScore\tint\t500", "PlayerRecord\tfloat\t120",
-            "OldHeight\tint\t30", "UpgrSpeed\tint\t3", "UpgrFuel\tint\t2", "SoundOn\tint\t1",
+            "OldHeight\tint\t30", "UpgrSpeed\tint\t3", "UpgrFuel\tint\t2", "SoundOn\tint\t1", "TotalMoney\tstring\t1000",
         });
         var game = Launch.Start(prefs);
-        Assert.Equal(500, SaveManager.GetMoney());
+        Assert.Equal(1500, SaveManager.GetMoney());
         Assert.Equal(120f, SaveManager.GetCurrentRecord());
         Assert.Equal(30f, SaveManager.GetOldHeight());
         Assert.Equal(3, SaveManager.GetSpeedUpdate());
@@ -48,7 +48,7 @@ public class SaveTests
         game.Host.Quit();
 
         Launch.Start(prefs);
-        Assert.Equal(500, SaveManager.GetMoney());
+        Assert.Equal(1500, SaveManager.GetMoney());
         Assert.Equal(3, SaveManager.GetSpeedUpdate());
     }
 }
