@@ -48,7 +48,7 @@ public class SkinWindowOpen : MonoBehaviour
 		SkinWindow.DOLocalMoveX(_startPos + 350f, 0.25f).OnComplete(() => {
 			Constant.EventSystem.SetActive(true);
 			PlayerPrefs.SetInt("NewSkins-" + SaveName, 0);
-			NewIndicator.SetActive(false);
+			if (NewIndicator != null) NewIndicator.SetActive(false);
 			GroupSkinWindow.interactable = true;
 			GroupSkinWindow.blocksRaycasts = true;
 		});

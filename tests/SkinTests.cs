@@ -1,3 +1,4 @@
+using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -7,6 +8,9 @@ public class SkinTests
     public void A_record_unlocks_a_rocket_that_is_then_chosen_and_flown()
     {
         var game = Launch.Start();
+        // The new-item indicator is optional: the window opens and takes clicks without it.
+        var opener = GameObject.Find("RocketsButton").GetComponent<SkinWindowOpen>();
+        typeof(SkinWindowOpen).GetField("NewIndicator", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(opener, null);
         game.Click("rockets");
         game.Host.Wait(1f);
         Assert.Equal("1 040", game.Shown("Rocket 1 unlock height"));
