@@ -50,7 +50,7 @@ public class ControlManager : MonoSingleton<ControlManager> {
       return;
     }
     // The Up arrow also counts as a tap, reported at the current mouse position.
-    if (Input.touchCount > 0 || Input.GetMouseButtonDown (0) || Input.GetKeyDown (KeyCode.UpArrow)) {
+    if ((Input.touchCount > 0 && Input.GetTouch (0).phase == TouchPhase.Began) || Input.GetMouseButtonDown (0) || Input.GetKeyDown (KeyCode.UpArrow)) {
       EventTapToScreen (new Vector2 (Input.mousePosition.x, Input.mousePosition.y));
     }
   }

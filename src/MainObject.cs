@@ -124,7 +124,7 @@ public class MainObject : MonoSingleton<MainObject>
 
     private void UpdateThis()
     {
-        bool touch = _touch;
+        bool touch = _touch || Input.touchCount > 0;
         _touch = false;
         if (!isStart || GameOver || Boom)
         {

@@ -19,7 +19,10 @@ public class FlightTests
             game.Host.Wait(1f);
         }
 
+        int touches = 0;
+        ControlManager.IsTouch += _ => touches++;
         game.Host.Hold(2f);
+        Assert.Equal(1, touches);
         Assert.True(main.isStart);
         Assert.False(main.inMenu);
         Assert.True(main.Skin.FireRocket.activeSelf);
