@@ -70,17 +70,17 @@ public class ParallaxController : MonoSingleton<ParallaxController> {
                     _layer = ParallaxLayer.Layers[i];
                     if(_layer.Enable) {
                         _vector = _layer.InitialPosition;
+                        Vector3 delta = _deltaPosition;
                         if(_layer.LocalDelta) {
-                            // This overwrites the shared delta, so layers later in the list also
-                            // use this layer's offset unless they set LocalDelta themselves.
-                            _deltaPosition = new Vector3(_vector.x - _parallaxPos.x,
+                            // This layer's own offset; the shared delta is kept for the others.
+                            delta = new Vector3(_vector.x - _parallaxPos.x,
                                 _vector.y - _parallaxPos.y, _vector.z);
                         }
                         // A ratio of 0 pins the layer to its start, and 1 makes it follow the
                         // camera fully. For example, a camera 10 units right with xRatio 0.5 moves
                         // the layer 5 units right.
-                        _vector.x -= (_deltaPosition.x * _layer.xRatio);
-                        _vector.y -= (_deltaPosition.y * _layer.yRatio);
+                        _vector.x -= (delta.x * _layer.xRatio);
+                        _vector.y -= (delta.y * _layer.yRatio);
                         _layer.transform.position = _vector;
                     }
                 }

@@ -42,6 +42,23 @@ public class FlightTests
     }
 
     [Fact]
+    public void A_parallax_layer_with_its_own_offset_leaves_the_next_layers_on_the_camera_offset()
+    {
+        var game = Launch.Start();
+        var local = new GameObject("Local layer").AddComponent<ParallaxLayer>();
+        local.transform.position = new Vector3(0f, 500f);
+        local.LocalDelta = true;
+        var plain = new GameObject("Plain layer").AddComponent<ParallaxLayer>();
+        plain.transform.position = new Vector3(0f, 100f);
+        plain.yRatio = 0.5f;
+        float cameraStart = Camera.main.transform.position.y;
+        game.Host.Hold(2f);
+        float climbed = Camera.main.transform.position.y - cameraStart;
+        Assert.True(climbed > 10f);
+        Assert.Equal(100f + climbed * 0.5f, plain.transform.position.y, 0.01f);
+    }
+
+    [Fact]
     public void Holding_the_throttle_overheats_the_engine_and_pays_the_game_over_share()
     {
         var game = Launch.Start();
