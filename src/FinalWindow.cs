@@ -53,10 +53,11 @@ public class FinalWindow : MonoSingleton<FinalWindow>
 		// Earnings upgrade adds a percentage on top. For example, 1000 with earnings 20 gives 1000
 		// / 100 × 120 = 1200.
 		num = (long)((float)num / 100f * (100f + MonoSingleton<UpgradeManager>.Single.GetEarnings()));
-		// SetToK takes num by ref, so Restart recomputes the payout from scratch instead of
-		// reusing this value.
-		Constant.SetToK(ref num, out var Ending);
-		Score.text = "$ " + Extensions.GetThiusendString(num, false) + Ending;
+		// SetToK takes its value by ref, so the text gets a copy and num stays whole for the event;
+		// Restart recomputes the payout from scratch.
+		long shown = num;
+		Constant.SetToK(ref shown, out var Ending);
+		Score.text = "$ " + Extensions.GetThiusendString(shown, false) + Ending;
 		base.gameObject.SetActive(value: true);
 		base.transform.localPosition = new Vector3(0f, 0f, -70f);
 		RecordController.SetRecord(MonoSingleton<MainObject>.Single.CurrentHeight);
