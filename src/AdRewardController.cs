@@ -127,9 +127,10 @@ public class AdRewardController : MonoSingleton<AdRewardController>
     {
         while (true)
         {
+            UnityWebRequest www = null;
             try
             {
-                var www = UnityWebRequest.Get("https://google.com");
+                www = UnityWebRequest.Get("https://google.com");
                 www.timeout = 5;
 
                 yield return www.SendWebRequest();
@@ -141,7 +142,6 @@ public class AdRewardController : MonoSingleton<AdRewardController>
                     InternetConnection = status;
                     InternetChanges.SafeInvoke(status);
                 }
-                www.Dispose();
                 // Fires again with true on every poll while online until RewardAvailable is set by
                 // isAvailableReward.
                 if (InternetConnection && !RewardAvailable && KWCore.Umbrella.Instance.Ads.CanShowRewardAd(ListRewardAds.double_game_over.ToString()))
@@ -152,6 +152,7 @@ public class AdRewardController : MonoSingleton<AdRewardController>
             }
             finally
             {
+                if (www != null) www.Dispose();
             }
             // Real time, so a zero timeScale does not stop polling.
             yield return new WaitForSecondsRealtime(0.6f);
