@@ -45,19 +45,19 @@ public class FinalWindow : MonoSingleton<FinalWindow>
 		}
 		// Payout base is the total height times the multipliers. For example, 100 current plus 50
 		// old gives 150 × ScoreX × bonus. Each long cast truncates.
-		long num = (long)(((float)MonoSingleton<MainObject>.Single.CurrentHeight + (float)SaveManager.GetOldHeight()) * Constant.ScoreX * WipeController.GetBonusEarning);
+		long payout = (long)((MonoSingleton<MainObject>.Single.CurrentHeight + SaveManager.GetOldHeight()) * Constant.ScoreX * WipeController.GetBonusEarning);
 		if (MonoSingleton<MainObject>.Single.Boom)
 		{
-			num = (long)((float)num * OutsideParameters.EarningsAtGameOver);
+			payout = (long)(payout * OutsideParameters.EarningsAtGameOver);
 		}
 		// Earnings upgrade adds a percentage on top. For example, 1000 with earnings 20 gives 1000
 		// / 100 × 120 = 1200.
-		num = (long)((float)num / 100f * (100f + MonoSingleton<UpgradeManager>.Single.GetEarnings()));
-		// SetToK takes its value by ref, so the text gets a copy and num stays whole for the event;
+		payout = (long)(payout / 100f * (100f + MonoSingleton<UpgradeManager>.Single.GetEarnings()));
+		// SetToK takes its value by ref, so the text gets a copy and payout stays whole for the event;
 		// Restart recomputes the payout from scratch.
-		long shown = num;
-		Constant.SetToK(ref shown, out var Ending);
-		Score.text = "$ " + Extensions.GetThiusendString(shown, false) + Ending;
+		long shown = payout;
+		Constant.SetToK(ref shown, out var suffix);
+		Score.text = "$ " + Extensions.GetThiusendString(shown, false) + suffix;
 		base.gameObject.SetActive(value: true);
 		base.transform.localPosition = new Vector3(0f, 0f, -70f);
 		RecordController.SetRecord(MonoSingleton<MainObject>.Single.CurrentHeight);
@@ -73,24 +73,24 @@ public class FinalWindow : MonoSingleton<FinalWindow>
 		{
 			ToAlpha.interactable = true;
 		});
-		countForEvent = num + Bonus;
+		countForEvent = payout + Bonus;
 		
 		AdButtonController.Check(TypeWindow.FinalWindow);
 		// This handler is removed only in Restart.
 		MonoSingleton<AdRewardController>.Single.InternetChanges += InternetCheck;
-		StatisticController.SendEvent("End Fly", new string[1]
+		StatisticController.SendEvent("End Fly", new string[]
 		{
-			"Height: " + (int)(((float)MonoSingleton<MainObject>.Single.CurrentHeight + (float)SaveManager.GetOldHeight()) * Constant.ScoreX * WipeController.GetBonusEarning)
+			"Height: " + (int)((MonoSingleton<MainObject>.Single.CurrentHeight + SaveManager.GetOldHeight()) * Constant.ScoreX * WipeController.GetBonusEarning)
 		});
 		float speed;
 		MonoSingleton<UpgradeManager>.Single.GetSpeed(out speed, fullLevel: true);
 		float fuel;
 		MonoSingleton<UpgradeManager>.Single.GetFuel(out fuel, fullLevel: true);
-		ListDictionary arg = new ListDictionary
+		ListDictionary data = new ListDictionary
 		{
 			{ "ship_id", Constant.CurrentRocket },
 			{ "world_id", Constant.CurrentPlanet },
-			{ "distance", (int)(((float)MonoSingleton<MainObject>.Single.CurrentHeight + (float)SaveManager.GetOldHeight()) * Constant.ScoreX) },
+			{ "distance", (int)((MonoSingleton<MainObject>.Single.CurrentHeight + SaveManager.GetOldHeight()) * Constant.ScoreX) },
 			{
 				"speed",
 				(int)(speed * 100f - 20f)
@@ -110,7 +110,7 @@ public class FinalWindow : MonoSingleton<FinalWindow>
 			{ "balance_before", SaveManager.GetMoney() },
 			{ "coins_collected", countForEvent }
 		};
-		AnalyticEventsController.SendEvent("rocketsky_game_over_stats", arg);
+		AnalyticEventsController.SendEvent("rocketsky_game_over_stats", data);
 		MonoSingleton<AdRewardController>.Single.ShowInterstitialAd("ShowWinWindow");
 	}
 
@@ -134,18 +134,18 @@ public class FinalWindow : MonoSingleton<FinalWindow>
 			_rewardOn = false;
 			MonoSingleton<AdRewardController>.Single.VideoCompleted -= Restart;
 		}
-		long num = (long)(((float)MonoSingleton<MainObject>.Single.CurrentHeight + (float)SaveManager.GetOldHeight()) * Constant.ScoreX * WipeController.GetBonusEarning);
+		long payout = (long)((MonoSingleton<MainObject>.Single.CurrentHeight + SaveManager.GetOldHeight()) * Constant.ScoreX * WipeController.GetBonusEarning);
 		if (MonoSingleton<MainObject>.Single.Boom)
 		{
-			num = (long)((float)num * OutsideParameters.EarningsAtGameOver);
+			payout = (long)(payout * OutsideParameters.EarningsAtGameOver);
 		}
-		num = (long)((float)num / 100f * (100f + MonoSingleton<UpgradeManager>.Single.GetEarnings()));
+		payout = (long)(payout / 100f * (100f + MonoSingleton<UpgradeManager>.Single.GetEarnings()));
 		// Bonus is added before doubling, so x2 doubles it too.
-		num += Bonus;
-		num = ((!x2) ? num : (num * 2));
+		payout += Bonus;
+		payout = x2 ? payout * 2 : payout;
 		// Keep the balance from before the payout.
 		OldCounts = SaveManager.GetMoney();
-		SaveManager.SetMoney(num);
+		SaveManager.SetMoney(payout);
 		MonoSingleton<AdRewardController>.Single.InternetChanges -= InternetCheck;
 		SceneManager.LoadScene("MainScene");
 	}

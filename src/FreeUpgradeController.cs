@@ -44,20 +44,20 @@ public class FreeUpgradeController : MonoSingleton<FreeUpgradeController>
 	public void ChangeOffIcon()
 	{
 		// Off markers show only when a connection exists but the upgrade reward ad is unavailable.
-		bool flag = !MonoSingleton<AdRewardController>.Single.isAvailableReward(ListRewardAds.reward_upgrade) && AdRewardController.InternetConnection;
-		OffImageSpeed.SetActive(flag);
-		OffImageFuel.SetActive(flag);
-		OffImageEarn.SetActive(flag);
-		OffImageOffline.SetActive(flag);
+		bool showOff = !MonoSingleton<AdRewardController>.Single.isAvailableReward(ListRewardAds.reward_upgrade) && AdRewardController.InternetConnection;
+		OffImageSpeed.SetActive(showOff);
+		OffImageFuel.SetActive(showOff);
+		OffImageEarn.SetActive(showOff);
+		OffImageOffline.SetActive(showOff);
 	}
 
 	public void UpdateFreeIndicatorSpeed(int count)
 	{
-		bool flag = MonoSingleton<AdRewardController>.Single.isAvailableReward(ListRewardAds.reward_upgrade);
+		bool rewardAvailable = MonoSingleton<AdRewardController>.Single.isAvailableReward(ListRewardAds.reward_upgrade);
 		// The price box hides only when the reward is available and the count has reached the
 		// threshold. The free box shows in exactly that case, so one of the two is always active.
-		BoxPriceSpeed.SetActive((flag ? (count < OutsideParameters.CountToFreeSpeed) : true));
-		BoxFreeSpeed.SetActive(count >= OutsideParameters.CountToFreeSpeed && flag);
+		BoxPriceSpeed.SetActive((rewardAvailable ? (count < OutsideParameters.CountToFreeSpeed) : true));
+		BoxFreeSpeed.SetActive(count >= OutsideParameters.CountToFreeSpeed && rewardAvailable);
 	}
 
 	/// <summary>
@@ -65,9 +65,9 @@ public class FreeUpgradeController : MonoSingleton<FreeUpgradeController>
 	/// </summary>
 	public void UpdateFreeIndicatorFuel(int count)
 	{
-		bool flag = MonoSingleton<AdRewardController>.Single.isAvailableReward(ListRewardAds.reward_upgrade);
-		BoxPriceFuel.SetActive((flag ? (count < OutsideParameters.CountToFreeFuel) : true));
-		BoxFreeFuel.SetActive(count >= OutsideParameters.CountToFreeFuel && flag);
+		bool rewardAvailable = MonoSingleton<AdRewardController>.Single.isAvailableReward(ListRewardAds.reward_upgrade);
+		BoxPriceFuel.SetActive((rewardAvailable ? (count < OutsideParameters.CountToFreeFuel) : true));
+		BoxFreeFuel.SetActive(count >= OutsideParameters.CountToFreeFuel && rewardAvailable);
 	}
 
 	/// <summary>
@@ -75,9 +75,9 @@ public class FreeUpgradeController : MonoSingleton<FreeUpgradeController>
 	/// </summary>
 	public void UpdateFreeIndicatorEarn(int count)
 	{
-		bool flag = MonoSingleton<AdRewardController>.Single.isAvailableReward(ListRewardAds.reward_upgrade);
-		BoxPriceEarn.SetActive((flag ? (count < OutsideParameters.CountToFreeEarn) : true));
-		BoxFreeEarn.SetActive(count >= OutsideParameters.CountToFreeEarn && flag);
+		bool rewardAvailable = MonoSingleton<AdRewardController>.Single.isAvailableReward(ListRewardAds.reward_upgrade);
+		BoxPriceEarn.SetActive((rewardAvailable ? (count < OutsideParameters.CountToFreeEarn) : true));
+		BoxFreeEarn.SetActive(count >= OutsideParameters.CountToFreeEarn && rewardAvailable);
 	}
 
 	/// <summary>
@@ -85,8 +85,8 @@ public class FreeUpgradeController : MonoSingleton<FreeUpgradeController>
 	/// </summary>
 	public void UpdateFreeIndicatorOffline(int count)
 	{
-		bool flag = MonoSingleton<AdRewardController>.Single.isAvailableReward(ListRewardAds.reward_upgrade);
-		BoxPriceOffline.SetActive((flag ? (count < OutsideParameters.CountToFreeOffline) : true));
-		BoxFreeOffline.SetActive(count >= OutsideParameters.CountToFreeOffline && flag);
+		bool rewardAvailable = MonoSingleton<AdRewardController>.Single.isAvailableReward(ListRewardAds.reward_upgrade);
+		BoxPriceOffline.SetActive((rewardAvailable ? (count < OutsideParameters.CountToFreeOffline) : true));
+		BoxFreeOffline.SetActive(count >= OutsideParameters.CountToFreeOffline && rewardAvailable);
 	}
 }

@@ -23,16 +23,16 @@ public class HeightIndicatorController : MonoBehaviour
 		MainAnimator.speed = 0f;
 		_accelSlider = MonoSingleton<AccelBarControlle>.Single.Bar;
 		MonoSingleton<MainObject>.Single.LaunchBeganAction += LaunchBegun;
-		int num = SaveManager.GetSpeedUpdate();
+		int level = SaveManager.GetSpeedUpdate();
 		// For example, 20 upgrades, 10 old and wipe 1 give 20 − (10 − 4) = 14. Then (14 + 1) / 50
 		// = 0.3 and _max = 1.19. The cap keeps _max at or below 1.4.
-		num -= SaveManager.GetOldSpeedUpdate() - 4 * SaveManager.GetCurrentWipe();
-		float num2 = ((float)num + 1f) / 50f;
-		if (num2 > 1f)
+		level -= SaveManager.GetOldSpeedUpdate() - 4 * SaveManager.GetCurrentWipe();
+		float process = (level + 1f) / 50f;
+		if (process > 1f)
 		{
-			num2 = 1f;
+			process = 1f;
 		}
-		_max = 1.1f + 0.3f * num2;
+		_max = 1.1f + 0.3f * process;
 	}
 
 	private void OnDisable()

@@ -83,7 +83,7 @@ public class LearnUpgradeController : MonoBehaviour
 
 	public static void IncrementCount(ListUpgrade type)
 	{
-		int @int = PlayerPrefs.GetInt("CountToLabel" + type);
-		PlayerPrefs.SetInt("CountToLabel" + type, @int + 1);
+		int count = PlayerPrefs.GetInt("CountToLabel" + type);
+		PlayerPrefs.SetInt("CountToLabel" + type, count + 1);
 	}
 }

@@ -87,9 +87,9 @@ public class OfflineWindow : MonoSingleton<OfflineWindow>
 
 	private void ShowWindow()
 	{
-		long num = _income;
-		Constant.SetToK(ref num, out var Ending);
-		Score.text = "$ " + Extensions.GetThiusendString(num, false) + Ending;
+		long shown = _income;
+		Constant.SetToK(ref shown, out var suffix);
+		Score.text = "$ " + Extensions.GetThiusendString(shown, false) + suffix;
 		Window.SetActive(true);
 		AnimateWindow.localScale = new Vector3(0.85f, 0.85f, 1f);
 		DOTween.Sequence().Append(AnimateWindow.DOScale(1.07f, 0.3f)).Append(AnimateWindow.DOScale(1f, 0.2f));

@@ -11,15 +11,15 @@ public class PlanetBackgroundController : MonoBehaviour
 		// hidden.
 		if (SkinPlanet.CurrentOpen + 1 < SkinPlanet.PercentHeight.Length)
 		{
-			int num = SkinPlanet.PercentHeight[SkinPlanet.CurrentOpen + 1];
-			num -= 4000;
+			int height = SkinPlanet.PercentHeight[SkinPlanet.CurrentOpen + 1];
+			height -= 4000;
 			Vector3 position = base.transform.position;
-			position.y = num;
+			position.y = height;
 			base.transform.position = position;
 			position = base.transform.position;
-			// This equals num / yRatio minus the camera half-height. For example, 6000 with yRatio
+			// This equals height / yRatio minus the camera half-height. For example, 6000 with yRatio
 			// 2 gives 3000 − size.
-			position.y = (float)num / (Layer.yRatio * 100f) * 100f - Camera.main.orthographicSize;
+			position.y = height / (Layer.yRatio * 100f) * 100f - Camera.main.orthographicSize;
 			Layer.InitialPosition = position;
 		}
 		else

@@ -21,17 +21,17 @@ public class TextLocal : MonoBehaviour
 			{
 				// A legacy Text takes precedence; TextMeshProUGUI is only filled when no Text is
 				// on this object. An empty lookup result leaves the text unchanged.
-				Text component = base.gameObject.GetComponent<Text>();
-				if (component != null)
+				Text text = base.gameObject.GetComponent<Text>();
+				if (text != null)
 				{
-					component.text = localisedString;
+					text.text = localisedString;
 				}
 				else
 				{
-					TextMeshProUGUI component2 = base.gameObject.GetComponent<TextMeshProUGUI>();
-					if (component2 != null)
+					TextMeshProUGUI textMesh = base.gameObject.GetComponent<TextMeshProUGUI>();
+					if (textMesh != null)
 					{
-						component2.text = localisedString;
+						textMesh.text = localisedString;
 					}
 				}
 			}

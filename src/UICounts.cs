@@ -75,8 +75,8 @@ public class UICounts : MonoSingleton<UICounts>
 
 	private void UpdateHeightCount()
 	{
-		var num = (int)((MonoSingleton<MainObject>.Single.CurrentHeight + SaveManager.GetOldHeight()) * Constant.ScoreX);
-		_heightRocketText.text = num.GetThiusendString(true);
+		var height = (int)((MonoSingleton<MainObject>.Single.CurrentHeight + SaveManager.GetOldHeight()) * Constant.ScoreX);
+		_heightRocketText.text = height.GetThiusendString(true);
 	}
 
 	public void UpdateTotalScore(bool anim = false)
