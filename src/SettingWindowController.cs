@@ -127,21 +127,21 @@ public class SettingWindowController : MonoSingleton<SettingWindowController>
 
     public void ChangeHapticSetting(bool change = true)
     {
-        int hapticSoundSet = PlayerPrefs.GetInt("HapticOn");
+        int hapticSet = PlayerPrefs.GetInt("HapticOn");
         if (change)
         {
-            hapticSoundSet = hapticSoundSet == 0 ? 1 : 0;
+            hapticSet = hapticSet == 0 ? 1 : 0;
             
-            PlayerPrefs.SetInt("HapticOn", hapticSoundSet);
+            PlayerPrefs.SetInt("HapticOn", hapticSet);
             MonoSingleton<SoundController>.Single.PlaySound(Sounds.Button, 0.7f);
 
             var data = new ListDictionary();
-            data.Add("status", hapticSoundSet == 1 ? "on" : "off");
+            data.Add("status", hapticSet == 1 ? "on" : "off");
             AnalyticEventsController.SendEvent("haptic_toggled", data);
         }
 
-        HapticCheck.sprite = CheckHapticTexture[hapticSoundSet];
-        HapticController.Enable = hapticSoundSet == 1;
+        HapticCheck.sprite = CheckHapticTexture[hapticSet];
+        HapticController.Enable = hapticSet == 1;
     }
 
     public void RestoreInApp()

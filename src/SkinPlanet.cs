@@ -59,9 +59,9 @@ public class SkinPlanet : MonoBehaviour
         // Unlike rockets, the planet threshold is an absolute height plus the saved old height,
         // then scaled.
         int currentHeghtOpen = (int)((PercentHeight[_numSkin] + SaveManager.GetOldHeight()) * Constant.ScoreX);
-        int currentActiveNumRocket = PlayerPrefs.GetInt("NumSkinPlanet");
+        int currentActiveNumPlanet = PlayerPrefs.GetInt("NumSkinPlanet");
 
-        if (currentActiveNumRocket == _numSkin)
+        if (currentActiveNumPlanet == _numSkin)
         {
             SelectedRamka.SetActive(true);
             _cacheSelectedRamka = SelectedRamka;

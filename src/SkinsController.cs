@@ -57,11 +57,11 @@ public class SkinsController : MonoSingleton<SkinsController>
             SkinListPlanet[i].gameObject.SetActive(false);
         }
 
-        int currentActiveNumRocket = PlayerPrefs.GetInt("NumSkinPlanet");
-        SkinListPlanet[currentActiveNumRocket].gameObject.SetActive(true);
+        int currentActiveNumPlanet = PlayerPrefs.GetInt("NumSkinPlanet");
+        SkinListPlanet[currentActiveNumPlanet].gameObject.SetActive(true);
 
         // устанавливаем номер планеты в константы
-        Constant.CurrentPlanet = "world_" + (currentActiveNumRocket + 1);
+        Constant.CurrentPlanet = "world_" + (currentActiveNumPlanet + 1);
 
         if (_start)
         {

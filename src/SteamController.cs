@@ -15,7 +15,7 @@ public class SteamController : MonoBehaviour
     private float _speed;
     private float _countParticle;
 
-    private float _startSpeenUp, _startSpeenDown;
+    private float _startSizeUp, _startSizeDown;
     private float _startLifeTimeUp, _startLifeTimeDown;
     private float _startSpeedSimulated;
 
@@ -40,8 +40,8 @@ public class SteamController : MonoBehaviour
 
         _countParticle = _emission.rateOverTime.constant;
 
-        _startSpeenUp = _main.startSize.constantMin;
-        _startSpeenDown = _main.startSize.constantMax;
+        _startSizeUp = _main.startSize.constantMin;
+        _startSizeDown = _main.startSize.constantMax;
 
         _startLifeTimeUp = _main.startLifetime.constantMin;
         _startLifeTimeDown = _main.startLifetime.constantMax;
@@ -127,8 +127,8 @@ public class SteamController : MonoBehaviour
 
         _emission.rateOverTime = (ParticleSystem.MinMaxCurve)(_countParticle - ((_countParticle / 2f) * convert));
 
-        _size.constantMin = _startSpeenUp - (_startSpeenUp * convert);
-        _size.constantMax = _startSpeenDown - (_startSpeenDown * convert);
+        _size.constantMin = _startSizeUp - (_startSizeUp * convert);
+        _size.constantMax = _startSizeDown - (_startSizeDown * convert);
 
         _main.startSize = _size;
 

@@ -213,10 +213,9 @@ public class UpgradeManager : MonoSingleton <UpgradeManager>
         var priceSpeed = GetSpeedPrice();
         // Short-circuit: at the threshold CheckPoint is skipped, so a free upgrade charges
         // nothing. Otherwise CheckPoint charges, and the upgrade goes through only if affordable.
-        // isFree is true for paid upgrades too.
-        bool isFree = CountFreeSpeed >= OutsideParameters.CountToFreeSpeed ||
+        bool upgraded = CountFreeSpeed >= OutsideParameters.CountToFreeSpeed ||
                       CheckPoint(priceSpeed);
-        if (isFree)
+        if (upgraded)
         {
             // Must be read before the counter is reset below, or every upgrade would log as paid.
             string append = CountFreeSpeed >= OutsideParameters.CountToFreeSpeed ? " (FREE)" : string.Empty;
@@ -265,9 +264,9 @@ public class UpgradeManager : MonoSingleton <UpgradeManager>
             return;
         var fuelUpdate = SaveManager.GetFuelUpdate();
         var priceFuel = GetFuelPrice();
-        bool isFree = CountFreeFuel >= OutsideParameters.CountToFreeFuel ||
+        bool upgraded = CountFreeFuel >= OutsideParameters.CountToFreeFuel ||
                       CheckPoint(priceFuel);
-        if (isFree)
+        if (upgraded)
         {
             string append = CountFreeFuel >= OutsideParameters.CountToFreeFuel ? " (FREE)" : string.Empty;
             CountFreeFuel = 0;
@@ -312,9 +311,9 @@ public class UpgradeManager : MonoSingleton <UpgradeManager>
             return; 
         var earnUpdate = SaveManager.GetEarnUpdate();
         var priceEarn = GetEarningsPrice();
-        bool isFree = CountFreeEarn >= OutsideParameters.CountToFreeEarn ||
+        bool upgraded = CountFreeEarn >= OutsideParameters.CountToFreeEarn ||
                       CheckPoint(priceEarn);
-        if (isFree)
+        if (upgraded)
         {
             string append = CountFreeEarn >= OutsideParameters.CountToFreeEarn ? " (FREE)" : string.Empty;
             CountFreeEarn = 0;
@@ -359,9 +358,9 @@ public class UpgradeManager : MonoSingleton <UpgradeManager>
             return; 
         var offlineUpdate = SaveManager.GetOfflineUpdate();
         var priceOffline = GetMiningPrice();
-        bool isFree = CountFreeOffline >= OutsideParameters.CountToFreeOffline ||
+        bool upgraded = CountFreeOffline >= OutsideParameters.CountToFreeOffline ||
                       CheckPoint(priceOffline);
-        if (isFree)
+        if (upgraded)
         {
             string append = CountFreeOffline >= OutsideParameters.CountToFreeOffline ? " (FREE)" : string.Empty;
             CountFreeOffline = 0;
@@ -384,7 +383,7 @@ public class UpgradeManager : MonoSingleton <UpgradeManager>
     }
 
     /// <summary>
-    /// Repaints panels on a connectivity change without counting missed chances. isFree false
+    /// Repaints panels on a connectivity change without counting missed chances. showFree false
     /// switches the free indicators to their off icon.
     /// </summary>
     void InternetCheck(bool status)
@@ -397,7 +396,7 @@ public class UpgradeManager : MonoSingleton <UpgradeManager>
     /// threshold and a reward ad is available. With isStart, each upgrade priced above current
     /// money counts a missed chance, and each lit one is reported to LearnUpgradeController.
     /// </summary>
-    public void ChangeActive(bool isStart = false, bool isFree = true)
+    public void ChangeActive(bool isStart = false, bool showFree = true)
     {
         //скорость-1
         var money = SaveManager.GetMoney();
@@ -530,7 +529,7 @@ public class UpgradeManager : MonoSingleton <UpgradeManager>
         
         
         // Chooses between per-counter free indicators and the off icon.
-        if (isFree)
+        if (showFree)
         {
             FreeUpgradeController.Single.UpdateFreeIndicatorSpeed(CountFreeSpeed);
             FreeUpgradeController.Single.UpdateFreeIndicatorFuel(CountFreeFuel);
@@ -613,11 +612,11 @@ public class UpgradeManager : MonoSingleton <UpgradeManager>
     {
         float fuelUpdate = SaveManager.GetFuelUpdate();
         fuelUpdate++;
-        long priceSpeed = (long) (0.5f * (OutsideParameters.DefaultCostFuel * (fuelUpdate * fuelUpdate) - 10f));
-        var scale = priceSpeed / 5;
-        priceSpeed += 5 - (priceSpeed - 5 * scale);
-        priceSpeed = (long) (priceSpeed * OutsideParameters.MultiplierFuel);
-        return (long) (priceSpeed * Constant.ScoreX);
+        long priceFuel = (long) (0.5f * (OutsideParameters.DefaultCostFuel * (fuelUpdate * fuelUpdate) - 10f));
+        var scale = priceFuel / 5;
+        priceFuel += 5 - (priceFuel - 5 * scale);
+        priceFuel = (long) (priceFuel * OutsideParameters.MultiplierFuel);
+        return (long) (priceFuel * Constant.ScoreX);
     } 
     
     /// <summary>
@@ -627,11 +626,11 @@ public class UpgradeManager : MonoSingleton <UpgradeManager>
     {
         float earnUpdate = SaveManager.GetEarnUpdate();
         earnUpdate++;
-        long priceSpeed = (long) (0.3f * (OutsideParameters.DefaultCostEarn * (earnUpdate * earnUpdate) - 10f));
-        var scale = priceSpeed / 5;
-        priceSpeed += 5 - (priceSpeed - 5 * scale);
-        priceSpeed = (long) (priceSpeed * OutsideParameters.MultiplierEarn);
-        return (long) (priceSpeed * Constant.ScoreX);
+        long priceEarn = (long) (0.3f * (OutsideParameters.DefaultCostEarn * (earnUpdate * earnUpdate) - 10f));
+        var scale = priceEarn / 5;
+        priceEarn += 5 - (priceEarn - 5 * scale);
+        priceEarn = (long) (priceEarn * OutsideParameters.MultiplierEarn);
+        return (long) (priceEarn * Constant.ScoreX);
     } 
     
     /// <summary>
@@ -641,11 +640,11 @@ public class UpgradeManager : MonoSingleton <UpgradeManager>
     {
         float offlineUpdate = SaveManager.GetOfflineUpdate();
         offlineUpdate++;
-        long priceSpeed = (long) (0.2f * (OutsideParameters.DefaultCostOffline * (offlineUpdate * offlineUpdate) - 10f));
-        var scale = priceSpeed / 5;
-        priceSpeed += 5 - (priceSpeed - 5 * scale);
-        priceSpeed = (long) (priceSpeed * OutsideParameters.MultiplierOffline);
-        return (long) (priceSpeed * Constant.ScoreX);
+        long priceOffline = (long) (0.2f * (OutsideParameters.DefaultCostOffline * (offlineUpdate * offlineUpdate) - 10f));
+        var scale = priceOffline / 5;
+        priceOffline += 5 - (priceOffline - 5 * scale);
+        priceOffline = (long) (priceOffline * OutsideParameters.MultiplierOffline);
+        return (long) (priceOffline * Constant.ScoreX);
     }
 
     /// <summary>
