@@ -71,7 +71,7 @@ public class BotsRecord : MonoBehaviour {
 	  Bots = new BotLine[CountBots];
 	  GameObject tempBot;
 	  for (int i = 0; i < CountBots; i++) {
-	    tempBot = Instantiate (BotsPrefab, transform) as GameObject;
+	    tempBot = Instantiate (BotsPrefab, transform);
 	    Bots[i] = tempBot.GetComponent<BotLine> ();
 	  }
 	}

@@ -165,8 +165,7 @@ public class SettingWindowController : MonoSingleton<SettingWindowController>
 
     public void OpenMail()
     {
-        string playerID = string.Empty;
-        playerID = Umbrella.Instance.Server.GetPlayerID();
+        string playerID = Umbrella.Instance.Server.GetPlayerID();
 
         string recepient = Umbrella.Instance.Localisation
             .GetLocalisedString("Feedback.EmailRecipient");

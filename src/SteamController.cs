@@ -125,7 +125,7 @@ public class SteamController : MonoBehaviour
         
         _main.simulationSpeed = _startSpeedSimulated + (_speed * process);
 
-        _emission.rateOverTime = (ParticleSystem.MinMaxCurve)(_countParticle - ((_countParticle / 2f) * convert));
+        _emission.rateOverTime = _countParticle - ((_countParticle / 2f) * convert);
 
         _size.constantMin = _startSizeUp - (_startSizeUp * convert);
         _size.constantMax = _startSizeDown - (_startSizeDown * convert);
