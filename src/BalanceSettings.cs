@@ -147,9 +147,6 @@ public class ProjectGameSettings : KWGameSettings.GameSettings.GameSettings
 
     public float DefaultSpeed = 7f;
     public float DefaultFuel = 6f;
-    /// <summary>
-    /// Defaults to 0 since no initializer is given.
-    /// </summary>
     public float DefaultEarn;
     public float DefaultOffline = 0.15f;
 
@@ -233,9 +230,6 @@ public class ProjectGameSettingsOffline
 
     public float DefaultSpeed = 7f;
     public float DefaultFuel = 6f;
-    /// <summary>
-    /// Defaults to 0 since no initializer is given.
-    /// </summary>
     public float DefaultEarn;
     public float DefaultOffline = 0.15f;
 

@@ -5,9 +5,6 @@ using KWCore;
 
 public class SettingManager : MonoSingleton<SettingManager>
 {
-	/// <summary>
-	/// Only forwards to the settings window singleton.
-	/// </summary>
 	public void OpenSettingWindow()
 	{
 		MonoSingleton<SettingWindowController>.Single.OpenWindow();

@@ -1,8 +1,5 @@
 using UnityEngine;
 
-/// <summary>
-/// A MonoBehaviour with no members.
-/// </summary>
 public class SnapToGround : MonoBehaviour
 {
 }
