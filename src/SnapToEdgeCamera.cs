@@ -35,14 +35,14 @@ public class SnapToEdgeCamera : MonoBehaviour {
     private void UpdateThis() {
         // Visible height is twice the orthographic size, and width is height times aspect. For
         // example, size 5 at aspect 0.5 is 10 high and 5 wide, so the left edge is at -2.5.
-        float v = 2.0f * Constant.GetMainCamera.orthographicSize;
-        float b = v * Constant.GetMainCamera.aspect;
+        float height = 2.0f * Constant.GetMainCamera.orthographicSize;
+        float width = height * Constant.GetMainCamera.aspect;
         _pos = transform.position;
         if(isLeft) {
             // The edge is in world x, so this works only while the camera is centred at x = 0.
-            _pos.x = -b / 2f + LeftOffset;
+            _pos.x = -width / 2f + LeftOffset;
         } else {
-            _pos.x = b / 2f - LeftOffset;
+            _pos.x = width / 2f - LeftOffset;
         }
         transform.position = _pos;
         if(isConstantY) {

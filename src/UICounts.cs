@@ -89,9 +89,9 @@ public class UICounts : MonoSingleton<UICounts>
 			long oldscore;
 			// Strips the scale suffix and hair spaces so the shown text parses as a number; on
 			// failure the animation starts from 0.
-			var calp = _totalScoreText.text.Replace(Constant.toK, string.Empty);
-			calp = calp.Replace("\u200A", string.Empty);
-			long.TryParse(calp, out oldscore);
+			var shownText = _totalScoreText.text.Replace(Constant.toK, string.Empty);
+			shownText = shownText.Replace("\u200A", string.Empty);
+			long.TryParse(shownText, out oldscore);
 			Extensions.ChangeNumberIncrease(_totalScoreText, oldscore, oMoney, 0.5f, scal, 15);
 		} else {
 			_totalScoreText.text = oMoney.GetThiusendString() + scal;
